@@ -49,7 +49,7 @@ public partial class _default : System.Web.UI.Page
     }
     protected void btnRefresh_Click(object sender, EventArgs e)
     {
-        dsCars.SelectCommand = "SELECT * FROM [povoleni] WHERE (([od] < @od) OR ([do] > @do)) ORDER BY [id] DESC";
+        dsCars.SelectCommand = "SELECT * FROM [povoleni] WHERE (([od] < @od) AND ([do] > @do)) ORDER BY [id] DESC";
         dsCars.SelectParameters.Add("od", System.TypeCode.DateTime, txtFrom.Text);
         dsCars.SelectParameters.Add("do", System.TypeCode.DateTime, txtTo.Text);
     }
