@@ -70,7 +70,10 @@ public class SqlServer
                 }
                 else
                 {
-                    Execute(w, type, r);
+                    lock (db)
+                    {
+                        Execute(w, type, r);
+                    }
                 }
 
                 byte[] data = reply.ToArray();
@@ -82,7 +85,7 @@ public class SqlServer
                 }
             }
         }
-        catch (IOException) // EndOfStreamException: the client has gone
+        catch (IOException) // the client has gone
         {
             net.Close();
         }
@@ -127,48 +130,45 @@ public class SqlServer
                 cmd.Parameters.Add(Parameter(r));
             }
         }
-        lock (db)
+        try
         {
-            try
+            using (SqliteDataReader reader = cmd.ExecuteReader())
             {
-                using (SqliteDataReader reader = cmd.ExecuteReader())
+                int columns = reader.FieldCount;
+                long count = 0;
+                if (columns > 0)
                 {
-                    int columns = reader.FieldCount;
-                    long count = 0;
-                    if (columns > 0)
-                    {
-                        w.Write((byte)0x81);
-                        w.Write((short)columns);
-                    }
-                    for (int i = 0; i < columns; i++) // nullable NVARCHAR(4000)
-                    {
-                        w.Write(new byte[] { 0, 0, 0, 0, 1, 0, 0xE7, 0x40, 0x1F, 9, 4, 0xD0, 0, 0x34, (byte)reader.GetName(i).Length });
-                        w.Write(reader.GetName(i).ToCharArray());
-                    }
-                    for (; reader.Read(); count++)
-                    {
-                        w.Write((byte)0xD1);
-                        for (int i = 0; i < columns; i++)
-                        {
-                            char[] text = Convert.ToString(reader.GetValue(i)).ToCharArray();
-                            w.Write((short)(reader.IsDBNull(i) ? -1 : text.Length * 2));
-                            w.Write(text);
-                        }
-                    }
-                    Done(w, 0x10, columns > 0 ? count : reader.RecordsAffected);
+                    w.Write((byte)0x81);
+                    w.Write((short)columns);
                 }
+                for (int i = 0; i < columns; i++) // nullable NVARCHAR(4000)
+                {
+                    w.Write(new byte[] { 0, 0, 0, 0, 1, 0, 0xE7, 0x40, 0x1F, 9, 4, 0xD0, 0, 0x34, (byte)reader.GetName(i).Length });
+                    w.Write(reader.GetName(i).ToCharArray());
+                }
+                for (; reader.Read(); count++)
+                {
+                    w.Write((byte)0xD1);
+                    for (int i = 0; i < columns; i++)
+                    {
+                        char[] text = Convert.ToString(reader.GetValue(i)).ToCharArray();
+                        w.Write((short)(reader.IsDBNull(i) ? -1 : text.Length * 2));
+                        w.Write(text);
+                    }
+                }
+                Done(w, 0x10, columns > 0 ? count : reader.RecordsAffected);
             }
-            catch (SqliteException e)
-            {
-                w.Write((byte)0xAA);
-                w.Write((short)(14 + e.Message.Length * 2));
-                w.Write(50000);
-                w.Write(new byte[] { 1, 16 }); // state, class
-                w.Write((short)e.Message.Length);
-                w.Write(e.Message.ToCharArray());
-                w.Write(new byte[] { 0, 0, 1, 0, 0, 0 }); // server, procedure, line
-                Done(w, 2, 0);
-            }
+        }
+        catch (SqliteException e)
+        {
+            w.Write((byte)0xAA);
+            w.Write((short)(14 + e.Message.Length * 2));
+            w.Write(50000);
+            w.Write(new byte[] { 1, 16 }); // state, class
+            w.Write((short)e.Message.Length);
+            w.Write(e.Message.ToCharArray());
+            w.Write(new byte[] { 0, 0, 1, 0, 0, 0 }); // server, procedure, line
+            Done(w, 2, 0);
         }
     }
 

@@ -16,16 +16,16 @@ Do: <asp:TextBox ID="txtTo" runat="server" />
     SelectCommand="SELECT * FROM [povoleni] WHERE (([od] &lt; GETDATE()) AND ([do] &gt; GETDATE())) ORDER BY [id] DESC" />
 <asp:GridView ID="gvCars" runat="server" DataSourceID="dsCars" AutoGenerateColumns="false">
     <Columns>
-        <asp:BoundField DataField="povolil" />
-        <asp:BoundField DataField="jmeno" />
-        <asp:BoundField DataField="prijmeni" />
-        <asp:BoundField DataField="znacka" />
-        <asp:BoundField DataField="model" />
-        <asp:BoundField DataField="barva" />
-        <asp:BoundField DataField="spz" />
-        <asp:BoundField DataField="komentar" />
-        <asp:BoundField DataField="od" />
-        <asp:BoundField DataField="do" />
+        <asp:BoundField DataField="povolil" HeaderText="Povolil" />
+        <asp:BoundField DataField="jmeno" HeaderText="Jméno" />
+        <asp:BoundField DataField="prijmeni" HeaderText="Příjmení" />
+        <asp:BoundField DataField="znacka" HeaderText="Značka" />
+        <asp:BoundField DataField="model" HeaderText="Model" />
+        <asp:BoundField DataField="barva" HeaderText="Barva" />
+        <asp:BoundField DataField="spz" HeaderText="SPZ" />
+        <asp:BoundField DataField="komentar" HeaderText="Komentář" />
+        <asp:BoundField DataField="od" HeaderText="Od" />
+        <asp:BoundField DataField="do" HeaderText="Do" />
     </Columns>
 </asp:GridView>
 <a href="members/default.aspx">Pro členy</a>

@@ -16,5 +16,4 @@ CREATE TABLE [povoleni] (
     [do] datetime,
     [povolil] nvarchar(50)
 );
--- the first member: admin, password heslo (MD5 of salt + password)
 INSERT INTO [users] ([login], [hash], [role]) VALUES ('admin', '3EB3CC13EA740EF28FE214578AAB63CD', '1');
