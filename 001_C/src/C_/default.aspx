@@ -1,4 +1,4 @@
-<%@ Page Language="C#" CodeFile="default_Cars_Schedule.aspx.cs" Inherits="_default" %>
+<%@ Page Language="C#" CodeFile="default.aspx.cs" Inherits="_default" %>
 <form runat="server">
 <asp:DropDownList ID="ddlShow" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlShow_SelectedIndexChanged">
     <asp:ListItem Value="actual">Platná</asp:ListItem>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" CodeFile="Cars_Schedule_files/Login_cs.cs" Inherits="login" %>
+<%@ Page Language="C#" CodeFile="login.aspx.cs" Inherits="login" %>
 <form runat="server">
 <asp:Login ID="Login1" runat="server" OnAuthenticate="Login1_Authenticate" TitleText="Přihlášení"
     UserNameLabelText="Jméno:" PasswordLabelText="Heslo:" RememberMeText="Zapamatovat" LoginButtonText="Přihlásit"
