@@ -20,7 +20,7 @@ public partial class login : System.Web.UI.Page
     protected void Login1_Authenticate(object sender, AuthenticateEventArgs e)
     {
         string salt = ConfigurationManager.AppSettings["salt"];
-        string hashedPswHash = FormsAuthentication.HashPasswordForStoringInConfigFile(salt + Login1.Password, "MD5");
+        string hash = FormsAuthentication.HashPasswordForStoringInConfigFile(salt + Login1.Password, "MD5");
         string db = System.Configuration.ConfigurationManager.AppSettings["ConnStringName"];
         SqlConnection myConnection = new SqlConnection(ConfigurationManager.ConnectionStrings[db].ConnectionString);
         myConnection.Open();
@@ -28,7 +28,7 @@ public partial class login : System.Web.UI.Page
         myCommand.Parameters.AddWithValue("@login", Login1.UserName);
         SqlDataReader myReader = myCommand.ExecuteReader();        
 
-        bool authenticated = myReader.Read() == true && hashedPswHash == myReader.GetValue(0).ToString();
+        bool authenticated = myReader.Read() == true && hash == myReader.GetValue(0).ToString();
         
         myReader.Close();
         myConnection.Close();

@@ -19,7 +19,7 @@ public partial class members_adduser : System.Web.UI.Page
     {
         string salt = System.Configuration.ConfigurationManager.AppSettings["salt"];
 
-        string password = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(salt + txtPassword1.Text, "MD5");
+        string hash = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(salt + txtPassword1.Text, "MD5");
 
         string name = System.Configuration.ConfigurationManager.AppSettings["ConnStringName"];
         
@@ -28,7 +28,7 @@ public partial class members_adduser : System.Web.UI.Page
         SqlCommand cmd = new SqlCommand("INSERT INTO users (login, hash, role) VALUES (@login, @hash, @role)", conn);
         
         cmd.Parameters.AddWithValue("@login", txtUsername.Text);
-        cmd.Parameters.AddWithValue("@hash", password);
+        cmd.Parameters.AddWithValue("@hash", hash);
         cmd.Parameters.AddWithValue("@role", "1");
 
         try
